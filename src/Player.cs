@@ -1,5 +1,17 @@
 using UnityEngine;
 
+[System.Serializable]
+public class PlayerComponents
+{
+    public Rigidbody2D rb;
+}
+[System.Serializable]
+public class PlayerAttributes
+{
+    public float speedX;
+    public float speedY;
+}
+
 /// <summary>
 /// Runs on its own along the facing direction, jumps when grounded, shoots, and stops on death or
 /// finish.
@@ -148,7 +160,7 @@ public class Player : MonoBehaviour
         animator.SetTrigger("Death");
         componentes.configNext.FimDeJogo("Death");
         componentes.soundManager.PlayBasicSound(3);
-        componentes.propaganda.ShowInterstitial();
+        componentes.propaganda.ShowDefaultAds();
     }
     void Final()
     {
