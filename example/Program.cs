@@ -1,5 +1,55 @@
+using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Advertisements;
+
+// The engine's part: builds one level from the game's classes, runs it frame by frame and delivers the contacts that
+// the physics would, printing after each step what changed.
+var p = Nivel.Criar();
+var c = p.componentes;
+var antes = new string[0];
+Passo("first frame");
+Passo("key 1", KeyCode.Alpha1);
+Passo("next frame");
+Passo("Space", KeyCode.Space);
+Passo("E", KeyCode.E);
+Passo("next frame");
+Contato("OnTriggerEnter2D", Engine.scene.First(g => g.name == "Moeda").GetComponent<Collider2D>(), "the coin");
+Contato("OnTriggerEnter2D", new GameObject { layer = 10 }.AddComponent<Collider2D>(), "a layer-10 turn");
+Passo("next frame");
+Contato("OnCollisionEnter2D", new Collision2D { gameObject = new GameObject { layer = 14 } }, "a layer-14 collision");
+
+void Passo(string passo, params KeyCode[] teclas)
+{
+    Input.keysDown.UnionWith(teclas);
+    Engine.Frame();
+    Mostrar(passo);
+}
+
+void Contato(string mensagem, object com, string passo)
+{
+    p.gameObject.SendMessage(mensagem, com);
+    Mostrar(passo);
+}
+
+void Mostrar(string passo)
+{
+    var bala = Engine.scene.LastOrDefault(g => g.name == "Bullet(Clone)")?.GetComponent<Bullet>();
+    var agora = new[]
+    {
+        $"running {p.podeCorrer}, kinematic {p.playerComponents.rb.isKinematic}",
+        $"velocity ({p.playerComponents.rb.velocity.x}, {p.playerComponents.rb.velocity.y})",
+        $"facing {p.myself.localScale.x}",
+        $"money {c.dinheiroManager.dinheiro}",
+        $"sound {c.soundManager.audioPlayer.played?.name ?? "none"}",
+        bala ? $"bullet at {bala.transform.position.x} moving ({bala.moveDirection.x}, {bala.moveDirection.y})" : "no bullet",
+        $"start panel open {Engine.scene.First(g => g.name == "Painel inicio").activeSelf}",
+        $"end panel open {c.configNext.painelFim.gameObject.activeSelf}, FimDeJogo {c.configNext.resultado ?? "not called"}",
+        $"ads initialized {Advertisement.isInitialized}, ad shown {Advertisement.shown ?? "none"}"
+    };
+    Console.WriteLine(passo + ": " + string.Join("; ", agora.Except(antes)));
+    antes = agora;
+}
 
 /// <summary>
 /// Builds one level from the game's classes, joined as a scene joins them.
