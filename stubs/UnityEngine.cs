@@ -55,13 +55,10 @@ namespace UnityEngine
             awoken.Clear();
             started.Clear();
             coroutines.Clear();
-            Input.keysDown.Clear();
-            Input.touches = new Touch[0];
             Debug.messages.Clear();
             Application.openedURL = null;
-            Advertisements.Advertisement.gameId = null;
+            Advertisements.Advertisement.gameId = Advertisements.Advertisement.shown = null;
             Advertisements.Advertisement.testMode = false;
-            Advertisements.Advertisement.shown = null;
         }
 
         internal static object Call(MonoBehaviour s, string name, params object[] args)
@@ -270,7 +267,7 @@ namespace UnityEngine
 
     public enum KeyCode { Space, Alpha1, Alpha2, Alpha3, Alpha4, E }
 
-    public enum TouchPhase { Began, Ended }
+    public enum TouchPhase { Began }
 
     public struct Touch
     {
@@ -307,14 +304,9 @@ namespace UnityEngine
     public static class Debug
     {
         public static List<string> messages = new List<string>();
-        public static void Log(object message) => Write("", message);
-        public static void LogWarning(object message) => Write("Warning: ", message);
-        public static void LogError(object message) => Write("Error: ", message);
-        static void Write(string level, object message)
-        {
-            messages.Add(level + message);
-            Console.WriteLine(level + message);
-        }
+        public static void Log(object message) => messages.Add("" + message);
+        public static void LogWarning(object message) => messages.Add("Warning: " + message);
+        public static void LogError(object message) => messages.Add("Error: " + message);
     }
 
     public class WaitForEndOfFrame { }

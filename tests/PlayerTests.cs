@@ -49,6 +49,41 @@ public class PlayerTests
     }
 
     [Fact]
+    public void NoJumpInTheAirOrWhilePaused()
+    {
+        Frame(KeyCode.Alpha1);
+        p.groundCheck.position = new Vector3(0, 5, 0);
+        Frame(KeyCode.Space);
+        Assert.False(p.animator.bools["Grounded"]);
+        p.groundCheck.position = new Vector3(0, 0, 0);
+        Frame(KeyCode.Alpha3);
+        Frame(KeyCode.Space);
+        Assert.Equal(0, rb.velocity.y);
+        Assert.Null(Som);
+    }
+
+    [Fact]
+    public void TouchesActOnlyOffTheSplitAndWhileRunning()
+    {
+        Screen.width = 1081;
+        Tocar(1000);
+        Assert.Null(Som);
+        Frame(KeyCode.Alpha1);
+        Tocar(540);
+        Assert.Null(Som);
+        Tocar(539);
+        Assert.Equal("som 4", Som);
+        Tocar(541);
+        Assert.Equal("som 1", Som);
+    }
+
+    static void Tocar(float x)
+    {
+        Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(x, 0) } };
+        Engine.Frame();
+    }
+
+    [Fact]
     public void EShootsABulletOnTheFacingSide()
     {
         p.myself.localScale = new Vector3(-1, 1, 1);
@@ -98,12 +133,16 @@ public class PlayerTests
         p.myself.position = new Vector3(6, 2, 0);
         Engine.Frame();
         Assert.Equal(4, c.cameraFollow.transform.position.x);
+        Toque(12);
+        Assert.Equal(1, p.myself.localScale.x);
         Toque(10);
         Assert.Equal(-1, p.myself.localScale.x);
+        Toque(12);
+        Assert.Equal(1, p.myself.localScale.x);
     }
 
     [Fact]
-    public void ACoinIsTakenAndPaid()
+    public void ACoinIsTakenAndPaysOnce()
     {
         var moeda = Engine.scene.First(g => g.name == "Moeda").GetComponent<Collider2D>();
         p.gameObject.SendMessage("OnTriggerEnter2D", moeda);
@@ -111,6 +150,8 @@ public class PlayerTests
         Assert.Equal("som 5", Som);
         Assert.Equal(1, c.dinheiroManager.dinheiro);
         Assert.Equal("Untagged", moeda.tag);
+        p.gameObject.SendMessage("OnTriggerEnter2D", moeda);
+        Assert.Equal(1, c.dinheiroManager.dinheiro);
     }
 
     [Theory]
