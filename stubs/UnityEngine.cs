@@ -63,8 +63,8 @@ namespace UnityEngine
 
         internal static object Call(MonoBehaviour s, string name, params object[] args)
         {
-            var method = s.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            return s && s.gameObject && s.gameObject.activeSelf ? method?.Invoke(s, args) : null;
+            var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            return s && s.gameObject && s.gameObject.activeSelf ? s.GetType().GetMethod(name, flags)?.Invoke(s, args) : null;
         }
 
         static void Resume(IEnumerator routine)
@@ -256,10 +256,10 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Dictionary<string, Color> colors = new Dictionary<string, Color>();
+        public Dictionary<string, Color> colors;
         public Material(Material source = null)
         {
-            colors = new Dictionary<string, Color>(source?.colors ?? colors);
+            colors = source == null ? new Dictionary<string, Color>() : new Dictionary<string, Color>(source.colors);
         }
         public bool HasProperty(string name) => colors.ContainsKey(name);
         public void SetColor(string name, Color value) => colors[name] = value;
