@@ -36,10 +36,11 @@ public class Pool : MonoBehaviour
             }
             else
             {
-                // A destroyed slot is refilled with an inactive copy, and the scan then moves on
-                // to the next slot.
+                // A destroyed slot is refilled with an inactive copy, and the scan then looks at
+                // that slot again.
                 ObjectPool[i] = Instantiate(ObjectToPool);
                 ObjectPool[i].SetActive(false);
+                i--;
             }
         }
         return null;

@@ -63,7 +63,6 @@ public class JobTests
         Assert.Same(copias[1], pool.GetObject());
         Assert.Null(pool.GetObject());
         Object.Destroy(copias[0]);
-        Assert.Null(pool.GetObject());
         var nova = pool.GetObject();
         Assert.NotSame(copias[0], nova);
         Assert.True(nova.activeSelf);
