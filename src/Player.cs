@@ -114,7 +114,7 @@ public class Player : MonoBehaviour
         componentes.soundManager.PlayBasicSound(1);
         // Spawns 0.2 units ahead, on the side the sprite faces.
         Vector2 posStart = new Vector2(transform.position.x + (animator.transform.localScale.x * 0.2f), transform.position.y);
-        GameObject bullet = Instantiate(componentes.prefabs.bullet.gameObject, posStart, Quaternion.identity) as GameObject;
+        GameObject bullet = Instantiate(componentes.prefabs.bullet.gameObject, posStart, Quaternion.identity);
         bullet.GetComponent<Bullet>().moveDirection = new Vector2(animator.transform.localScale.x, 0);
     }
     void Jump()
