@@ -5,9 +5,9 @@ public class CameraFollow : MonoBehaviour
     public Transform player;
     public bool seguir;
 
-    public void FollowPlayer(bool arg)
+    public void FollowPlayer(bool follow)
     {
-        seguir = arg;
+        seguir = follow;
     }
 
     /// <summary>

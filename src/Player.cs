@@ -57,10 +57,10 @@ public class Player : MonoBehaviour
     /// <summary>
     /// True freezes physics and stops the run, and false resumes both.
     /// </summary>
-    public void PausePlayer(bool arg)
+    public void PausePlayer(bool pause)
     {
-        playerComponents.rb.isKinematic = arg;
-        podeCorrer = !arg;
+        playerComponents.rb.isKinematic = pause;
+        podeCorrer = !pause;
 
     }
     void Keyboard()
@@ -137,9 +137,9 @@ public class Player : MonoBehaviour
         // Flipping also resets the Y and Z scale to 1.
         myself.localScale = new Vector3(myself.localScale.x * (-1), 1, 1);
     }
-    public void ConfigurePlayer(bool arg)
+    public void ConfigurePlayer(bool start)
     {
-        if (arg)
+        if (start)
         {
             playerComponents.rb.isKinematic = false;
             podeCorrer = true;
