@@ -6,7 +6,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Jobs 1 to 9: the player in a level run by Engine.Frame, with contacts delivered by SendMessage.
+/// The player in a level run by Engine.Frame, with contacts delivered by SendMessage.
 /// </summary>
 public class PlayerTests
 {

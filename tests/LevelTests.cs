@@ -6,9 +6,9 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 10 to 18, and the rules they rest on, in the level run by Engine.Frame.
+/// Ads, sound, panels, pool, theme and the other scripts, in the level run by Engine.Frame.
 /// </summary>
-public class JobTests
+public class LevelTests
 {
     readonly Componentes c = Nivel.Criar().componentes;
 
